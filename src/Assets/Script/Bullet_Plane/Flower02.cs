@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections;
+
+public class Flower02 : FlowerAttribute
+{
+	// Use this for initialization
+	void Start () {
+		//初始化
+		Init ();
+	}
+	
+	// Update is called once per frame
+	public void Update () {
+		if(isShoot)
+		{
+			isShoot = false;
+			StartCoroutine(Flower());
+		}
+	}
+	
+	IEnumerator Flower()
+	{
+		yield return new WaitForSeconds (shootTime);
+		shootTime = 0;
+		
+		//循环发射
+		for (int i = 0; i < num; i++) 
+		{
+			for(int j = 0;j < bulletPos.Length;j++)
+			{
+				//发射子弹
+				if(enabled)
+				{
+					if(effects)
+					{
+						Instantiate(effects,bulletPos[j].position,Quaternion.identity);
+					}
+					
+					ObjectBuffer.InstantiateObject(bullet,CountTarget(bulletPos[j]),Quaternion.Euler(0,bulletPos[j].eulerAngles.y,0));
+				}
+			}
+			//每次发射的间隔
+			yield return new WaitForSeconds(numTime);
+		}
+		//每趟发射的间隔
+		yield return new WaitForSeconds(intervalTime);
+		if(enabled)
+		{
+			isShoot = true;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TexEffects : MonoBehaviour {
+	
+	private void DestroyThis()
+	{
+		Destroy(gameObject);
+	}
+}

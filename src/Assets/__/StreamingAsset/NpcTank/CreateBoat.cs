@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class CreateBoat : MonoBehaviour 
+{
+	
+	public Transform prefab;
+	public float moveSpeed;
+	public float screenPos;
+	public FlowerAttribute[] flower;
+	public Transform[] movePos;
+	Vector3[] pos;
+	Transform thisTransform;
+	void Start () 
+	{
+		thisTransform=transform;
+		pos=new Vector3[movePos.Length];
+		for(int i=0;i<pos.Length;i++)
+		{
+			pos[i]=movePos[i].position;
+		}
+		InvokeRepeating("CheckPos",1,1);
+	}
+	void CheckPos()
+	{
+		if(UIManager.UIManagerScript.gameCamera.WorldToScreenPoint(thisTransform.position).y<Screen.height*screenPos)
+		{
+			BoatCreate();
+			Destroy(gameObject);
+		}
+	}
+	void BoatCreate()
+	{
+		Transform boat=Instantiate(prefab,thisTransform.position,thisTransform.rotation) as Transform;
+		NpcBoat npcTank=boat.GetComponent<NpcBoat>();
+		npcTank.moveSpeed=moveSpeed;
+		npcTank.movePos=pos;
+		npcTank.flower=flower;
+		for(int i=0;i<flower.Length;i++)
+		{
+			flower[i].transform.parent=boat;
+		}	
+		boat.parent=UIManager.UIManagerScript.npcTanks;
+	}
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.tag=="TriggerEnter")
+		{
+			enabled=true;
+		}
+	}
+}
