@@ -38,7 +38,7 @@ public class Flower03 : FlowerAttribute
 					}
 					if(type == 2)
 					{
-						thisObj.GetComponent<Bullet03>().stopPos = bulletPos[j];
+						thisObj.GetComponent<PCBullet03>().stopPos = bulletPos[j];
 					}
 				}
 			}

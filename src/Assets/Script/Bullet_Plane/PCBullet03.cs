@@ -10,6 +10,7 @@ public class PCBullet03 : MonoBehaviour
 	protected Transform thisTrans;
 	RaycastHit hit;
 	LayerMask layer;
+	[HideInInspector]public Transform stopPos;
 	// Use this for initialization
 	void Start ()
 	{
