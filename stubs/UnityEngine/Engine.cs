@@ -66,6 +66,12 @@ namespace UnityEngine
 						Sync(go);
 		}
 
+		// the live objects of the scene, oldest first
+		public static List<GameObject> Live()
+		{
+			return objects.FindAll(o => !o.destroyed && !o.asset);
+		}
+
 		// a prefab template: an asset that is never updated, found, hit or unloaded
 		public static GameObject Prefab(GameObject go)
 		{

@@ -16,6 +16,13 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		internal List<AnimationState> states = new List<AnimationState>();
+		public bool playAutomatically;
+
+		internal override void OnEnabled()
+		{
+			if (playAutomatically && states.Count > 0)
+				Play(states[0].name);
+		}
 
 		// the host's part: a named clip with its length, wrap-around and the function sent at its end
 		public void AddClip(string name, float length, bool loop, string endMessage)
@@ -75,6 +82,7 @@ namespace UnityEngine
 
 		internal override void CopyFrom(Component src)
 		{
+			playAutomatically = ((Animation)src).playAutomatically;
 			foreach (AnimationState s in ((Animation)src).states)
 				AddClip(s.name, s.length, s.loop, s.endMessage);
 		}
@@ -106,6 +114,8 @@ namespace UnityEngine
 			set { live = new List<Particle>(value).FindAll(p => p.energy > 0); }
 		}
 		public int particleCount { get { return live.Count; } }
+
+		internal override void OnDisabled() { live.Clear(); }
 
 		internal override void OnEnabled()
 		{
