@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests
+{
+	static int Active(string name)
+	{
+		return Engine.Live().FindAll(o => o.name == name && o.activeInHierarchy).Count;
+	}
+
+	static bool AllOn(FlowerAttribute[] launchers, bool on)
+	{
+		foreach (FlowerAttribute f in launchers)
+			if (f.enabled != on)
+				return false;
+		return true;
+	}
+
+	// J6: born under the Control below the screen, flies in while invincible, then shoots and follows the finger
+	[Fact]
+	public void PlaneFliesInShootsAndFollowsTheFinger()
+	{
+		Play.Level(1);
+		PCManager pcm = PCManager.PCManagerScript;
+		Assert.Same(UIManager.UIManagerScript.control, pcm.pcObj.parent);
+		Assert.Equal(PCManager.PCSTATE.shoot, pcm.pcState);
+		Assert.True(pcm.pcObj.GetComponent<PlaneCtrl>().enabled);
+		Assert.True(Active("PCBullet01(Clone)") > 0);
+
+		Camera cam = UIManager.UIManagerScript.gameCamera;
+		float x = cam.WorldToScreenPoint(pcm.pcObj.position).x;
+		Input.SetTouch(420, 300, TouchPhase.Moved);
+		Host.Wait(1);
+		Input.Release();
+		Assert.True(cam.WorldToScreenPoint(pcm.pcObj.position).x > x + 100);
+	}
+
+	// J6: the fire level and type pick which launchers of PlaneCtrl.fireType fire
+	[Fact]
+	public void FireLevelAndTypePickTheLaunchers()
+	{
+		Play.Level(1);
+		PCManager pcm = PCManager.PCManagerScript;
+		pcm.FireUp();
+		pcm.FireUp();
+		pcm.SetType(2);
+		Host.Wait(0.5f);
+		PlaneCtrl ctrl = pcm.pcObj.GetComponent<PlaneCtrl>();
+		Assert.True(AllOn(ctrl.fireType[2].fire03, true));
+		Assert.True(AllOn(ctrl.fireType[2].fire01, false) && AllOn(ctrl.fireType[0].fire03, false));
+		Host.Wait(1);
+		Assert.True(Active("PCBullet03(Clone)") + Active("PCBullet01Split(Clone)") > 0);
+	}
+}
