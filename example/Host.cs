@@ -54,14 +54,21 @@ public static class Host
 		}
 	}
 
-	// NGUI's camera: press, release and click the shown button of that name (the newest, on top)
+	// NGUI's camera: press, release and click the shown button of that name on the front menu
 	public static bool Click(string name)
 	{
+		Transform ui = UIManager.UIManagerScript.uiParent, front = null;
+		for (int i = 0; i < ui.childCount; i++)
+		{
+			Transform menu = ui.GetChild(i);
+			if (menu.name.EndsWith("(Clone)") && menu.gameObject.activeInHierarchy && (front == null || menu.localPosition.z < front.localPosition.z))
+				front = menu;
+		}
 		GameObject button = null, hidden = null;
 		foreach (GameObject go in Engine.Live())
 			if (go.name == name && go.GetComponent<MyUIButton>() != null)
 			{
-				if (go.activeInHierarchy && go.GetComponent<BoxCollider>().enabled)
+				if (go.activeInHierarchy && go.GetComponent<BoxCollider>().enabled && go.transform.parent == front)
 					button = go;
 				else
 					hidden = go;

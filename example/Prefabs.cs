@@ -55,7 +55,7 @@ public static class Prefabs
 		textEffect = Make.PrefabT(go);
 
 		// Props types 0-6: blood +30, blood +70, fire type, fire up, wingman 1, wingman 2, gold
-		string[] names = { "Blood30", "Blood70", "FireType", "FireUp", "Wingman01", "Wingman02", "Gold" };
+		string[] names = { "Blood30", "Blood70", "FireType", "FireUp", "WingmanProp01", "WingmanProp02", "Gold" };
 		pickups = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++)
 		{

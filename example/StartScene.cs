@@ -92,9 +92,11 @@ public static class StartScene
 		return list;
 	}
 
+	// the bomb starts below the screen and sweeps across it while Skill02 turns pcSkill on (2 s to 3 s);
+	// Skill01 hides it once it has left the top
 	static GameObject Skill()
 	{
-		GameObject go = Make.Obj("Skill", null, new Vector3(0, -30, -25));
+		GameObject go = Make.Obj("Skill", null, new Vector3(0, -30, -80));
 		go.AddComponent<Skill01>();
 		go.AddComponent<Skill02>();
 		return Make.Prefab(go);

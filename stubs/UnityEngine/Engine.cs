@@ -309,9 +309,9 @@ namespace UnityEngine
 			{
 				result = mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new object[] { arg });
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Debug.LogError(e.InnerException);
+				Debug.LogError(e is TargetInvocationException ? e.InnerException : e);
 			}
 			return true;
 		}
@@ -423,15 +423,20 @@ namespace UnityEngine
 					inv.at += inv.rate;
 				else
 					inv.cancelled = true;
-				if (inv.owner.go.activeInHierarchy)
-					Call(inv.owner, inv.name, null);
+				Call(inv.owner, inv.name, null);
 			}
 			invokes.RemoveAll(i => i.cancelled);
 		}
 
-		// Application.LoadLevelAsync: the scene is built on the next frame
+		// Application.LoadLevelAsync: the scene is built on the next frame; as in Unity, a scene that does not
+		// exist is an error and gives no operation
 		internal static AsyncOperation LoadLevelAsync(string name)
 		{
+			if (!scenes.ContainsKey(name))
+			{
+				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				return null;
+			}
 			pendingScene = name;
 			pendingOp = new AsyncOperation();
 			return pendingOp;

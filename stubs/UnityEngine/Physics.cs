@@ -24,10 +24,13 @@ namespace UnityEngine
 		{
 			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 			max = -min;
+			Transform t = transform;
+			Vector3 position = t.position, scale = t.lossyScale;
+			Quaternion rotation = t.rotation;
 			for (int i = 0; i < 8; i++)
 			{
 				Vector3 corner = center + new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f).Scaled(size);
-				Vector3 p = transform.TransformPoint(corner);
+				Vector3 p = position + rotation * Vector3.Scale(scale, corner);
 				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
 				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
 			}
