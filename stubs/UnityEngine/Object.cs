@@ -174,6 +174,7 @@ namespace UnityEngine
 			t = new Transform();
 			Attach(t);
 			Engine.objects.Add(this);
+			known = Engine.building == 0;
 		}
 
 		public Transform transform { get { return t; } }
