@@ -23,8 +23,11 @@ public static class Bosses
 		Transform boss;
 		if (!built.TryGetValue(id, out boss))
 		{
-			GameObject go = Build(id);
-			boss = go == null ? null : Make.PrefabT(go);
+			Engine.Build(() =>
+			{
+				GameObject go = Build(id);
+				boss = go == null ? null : Make.PrefabT(go);
+			});
 			built[id] = boss;
 		}
 		return boss;
@@ -50,10 +53,10 @@ public static class Bosses
 	static GameObject Boss01()
 	{
 		GameObject go = Root("Boss01", new Vector3(0, 40, 10), 0);
-		Clips(go, "idle", 3, "idle0", 3, "idle1", 4);
+		Clips(go, "idle idle0 idle1", 3, 3, 4);
 		GameObject body = Make.Obj("Boss01Body", go.transform);
 		body.layer = 8;
-		Boss01 boss = Body<Boss01>(body, 800, 3, new Vector3(12, 4, 8));
+		Boss01 boss = Body<Boss01>(body, 600, 3, new Vector3(16, 4, 10));
 		boss.parent = go.transform;
 		GameObject fire = Make.Obj("fire", body.transform, new Vector3(0, 0, -4));
 		boss.fireParticle = Make.Emitter(fire, false, 20, 1.5f, new Vector3(0, 0, -20));
@@ -79,11 +82,11 @@ public static class Bosses
 	static GameObject Boss05()
 	{
 		GameObject go = Root("Boss05", new Vector3(0, 20, 40), 0);
-		Boss05 boss = Body<Boss05>(go, 600, 4, new Vector3(20, 4, 10));
+		Boss05 boss = Body<Boss05>(go, 400, 4, new Vector3(24, 4, 10));
 		go.GetComponent<BoxCollider>().center = new Vector3(0, 0, -4);
 		Transform ring = Make.Obj("rotationAxis", go.transform, new Vector3(0, 0, -4)).transform;
 		boss.rotationAxis = new Transform[] { ring };
-		boss.obj = Parts(go.transform, "BOSS05_0", 250, new int[] { 2, 10, 10, 2 },
+		boss.obj = Parts(go.transform, "BOSS05_0", 150, new int[] { 2, 10, 10, 2 },
 			new Vector3(-12, 0, -2), new Vector3(-5, 0, -6), new Vector3(5, 0, -6), new Vector3(12, 0, -2));
 		List<FlowerAttribute> flowers = new List<FlowerAttribute>(Flowers(boss.obj));
 		flowers.Add(Gun(Make.Obj("cannon", ring), 7));
@@ -96,9 +99,9 @@ public static class Bosses
 	{
 		GameObject go = Root("Boss06", new Vector3(0, 30, 12), 0);
 		go.layer = 8;
-		Boss06 boss = Body<Boss06>(go, 1000, 2, new Vector3(14, 4, 10));
+		Boss06 boss = Body<Boss06>(go, 800, 2, new Vector3(16, 4, 10));
 		boss.parent = go.transform;
-		boss.anim = Clips(go, "Boss06_01", 3, "Boss06", -4);
+		boss.anim = Clips(go, "Boss06_01 Boss06", 3, -4);
 		boss.emitter = new ParticleEmitter[2];
 		for (int i = 0; i < 2; i++)
 			boss.emitter[i] = Make.Emitter(Make.Obj("engine" + i, go.transform, new Vector3(i * 8 - 4, 0, -5)), false, 15, 0.5f, new Vector3(0, 0, -10));
@@ -121,7 +124,7 @@ public static class Bosses
 		for (int i = 0; i < 20; i++)
 		{
 			Vector3 pos = new Vector3(x07[i], 0, z07[i]);
-			boss.obj[i] = i == 17 ? Turret(go.transform, "axi", pos, names07[i], 300, guns07[i]) : Part(go.transform, names07[i], pos, 200, guns07[i]);
+			boss.obj[i] = i == 17 ? Turret(go.transform, "axi", pos, names07[i], 150, guns07[i]) : Part(go.transform, names07[i], pos, 80, guns07[i]);
 		}
 		boss.axi = boss.obj[17].transform.parent;
 		boss.flower = Flowers(boss.obj);
@@ -142,8 +145,8 @@ public static class Bosses
 		Transform t = go.transform;
 		boss.obj = new GameObject[]
 		{
-			Turret(t, "axi0", new Vector3(-8, 0, -15), "BOSS08_05", 250, 2), Turret(t, "axi1", new Vector3(8, 0, -15), "BOSS08_04", 250, 2),
-			Part(t, "BOSS08_01", new Vector3(0, 0, 8), 400, 7), Part(t, "BOSS08_03", new Vector3(-8, 0, 30), 250, 9), Part(t, "BOSS08_02", new Vector3(8, 0, 30), 250, 6)
+			Turret(t, "axi0", new Vector3(-8, 0, -15), "BOSS08_05", 200, 2), Turret(t, "axi1", new Vector3(8, 0, -15), "BOSS08_04", 200, 2),
+			Part(t, "BOSS08_01", new Vector3(0, 0, 8), 300, 7), Part(t, "BOSS08_03", new Vector3(-8, 0, 30), 200, 9), Part(t, "BOSS08_02", new Vector3(8, 0, 30), 200, 6)
 		};
 		boss.axi = new Transform[] { boss.obj[0].transform.parent, boss.obj[1].transform.parent };
 		boss.flower = Flowers(boss.obj);
@@ -167,7 +170,7 @@ public static class Bosses
 		for (int i = 0; i < 10; i++)
 		{
 			bool hit = i != 3 && i != 7;
-			boss.obj[i] = Turret(go.transform, "axi" + i, new Vector3(x09[i], 0, z09[i]), "BOSS09_" + i, hit ? 250 : 0, guns09[i]);
+			boss.obj[i] = Turret(go.transform, "axi" + i, new Vector3(x09[i], 0, z09[i]), "BOSS09_" + i, hit ? 150 : 0, guns09[i]);
 			boss.axi[i] = boss.obj[i].transform.parent;
 		}
 		boss.flower = Flowers(boss.obj);
@@ -179,9 +182,9 @@ public static class Bosses
 	{
 		GameObject go = Root("Boss11", new Vector3(0, 20, 36), 0);
 		Boss11 boss = Body<Boss11>(go, 1, 3, Vector3.zero);
-		Clips(go, "idle", 2, "idle0", 2);
+		Clips(go, "idle idle0", 2, 2);
 		boss.lightObj = Make.Obj("light", go.transform, new Vector3(0, 3, 0));
-		GameObject core = Turret(go.transform, "axi", Vector3.zero, "BOSS11_06", 300, 7);
+		GameObject core = Turret(go.transform, "axi", Vector3.zero, "BOSS11_06", 250, 7);
 		boss.obj = new GameObject[] { core };
 		boss.axi = new Transform[] { core.transform.parent };
 		boss.explosionPos = core.transform;
@@ -220,15 +223,13 @@ public static class Bosses
 		return boss;
 	}
 
-	// clips by name and length (a negative length loops)
-	static Animation Clips(GameObject go, params object[] clips)
+	// clips named in a line with their lengths (a negative length loops)
+	static Animation Clips(GameObject go, string names, params float[] lengths)
 	{
 		Animation anim = go.AddComponent<Animation>();
-		for (int i = 0; i < clips.Length; i += 2)
-		{
-			float length = System.Convert.ToSingle(clips[i + 1]);
-			anim.AddClip((string)clips[i], Mathf.Abs(length), length < 0, null);
-		}
+		string[] list = names.Split(' ');
+		for (int i = 0; i < list.Length; i++)
+			anim.AddClip(list[i], Mathf.Abs(lengths[i]), lengths[i] < 0, null);
 		return anim;
 	}
 
@@ -240,7 +241,7 @@ public static class Bosses
 		FlowerAttribute flower = gun > 0 ? Gun(go, gun) : null;
 		if (blood > 0)
 		{
-			Make.Box(go, new Vector3(4, 3, 4), true);
+			Make.Box(go, new Vector3(8, 4, 8), true);
 			BoxCollision part = go.AddComponent<BoxCollision>();
 			part.messageObj = root;
 			part.maxBlood = blood;

@@ -33,7 +33,7 @@ public static class Enemies
 		new Plan(true, "17", "5", "LML", "ML"),
 		new Plan(false, "023", "6", "KS", "KSC"),
 		new Plan(true, "37", "46", "HC", "HK"),
-		new Plan(false, "0123", "56", "LM", ""),
+		new Plan(false, "0123", "56", "MS", ""),
 	};
 
 	static object builtFor;
@@ -225,7 +225,7 @@ public static class Enemies
 	static Flower06 Fan6(GameObject go)
 	{
 		Flower06 f = Gun<Flower06>(go, 4);
-		f.num = 4;
+		f.num = 3;
 		f.numTime = 0.15f;
 		return f;
 	}

@@ -45,13 +45,13 @@ public static class Terrain
 		return list;
 	}
 
-	// a piece reaches back by Length from its origin, its front edge, where a thin trigger (layer 2, out of the
-	// rays' way) lays the next piece when TriggerEnter reaches it and removes this one when TriggerExit does
+	// a piece reaches back by Length from its origin, its front edge; a thin trigger near there (layer 2, out of
+	// the rays' way) lays the next piece before the view gets there, and removes this one once it has passed
 	static GameObject Piece(string name, string ground)
 	{
 		GameObject go = Make.Obj(name, null);
 		go.layer = 2;
-		Make.Box(go, new Vector3(300, 4, 2), true).center = new Vector3(0, 0, -1);
+		Make.Box(go, new Vector3(300, 4, 2), true).center = new Vector3(0, 0, -8);
 		go.AddComponent<Collision>();
 		Make.Render(Make.Obj(ground, go.transform, new Vector3(0, 0, -Length / 2)), new Material(ground));
 		return go;

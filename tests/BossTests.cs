@@ -22,15 +22,8 @@ public class BossTests
 		Play.Level(level);
 		Assert.Equal(UIManager.UISTATE.GameRun, UIManager.UIManagerScript.uiState);
 		NpcCreate npc = Find<NpcCreate>();
-		if (npc != null && npc.boss != null)
-			npc.SendMessage("CreateBoss");
-		else
-		{
-			Transform prefab = Bosses.Boss(level);
-			Transform copy = (Transform)Object.Instantiate(prefab);
-			Vector3 control = UIManager.UIManagerScript.control.position;
-			copy.position = new Vector3(prefab.position.x, prefab.position.y, control.z + prefab.position.z);
-		}
+		Assert.Same(Bosses.Boss(level), npc.boss);
+		npc.SendMessage("CreateBoss");
 		Host.Wait(Frame);
 		T boss = Find<T>();
 		Assert.NotNull(boss);
@@ -120,5 +113,118 @@ public class BossTests
 	{
 		Spawn<Boss09>(9);
 		Beat(30);
+	}
+
+	static UIManager.UISTATE Ui { get { return UIManager.UIManagerScript.uiState; } }
+
+	// J14: 8 s after GameOver(GameWin) the GameWin screen counts up the kills, unlocks and saves the next level;
+	// Next loads that level through Loading; Return goes to the main menu
+	[Fact]
+	public void LevelWonUnlocksNextLevel()
+	{
+		Play.Level(1);
+		UIManager.enemyNum[1] += 4;
+		UIManager.enemyNum[4] += 2;
+		UIManager.UIManagerScript.GameOver(UIManager.UISTATE.GameWin);
+		Host.Wait(7.9f);
+		Assert.Equal(UIManager.UISTATE.GameRun, Ui);
+		Host.Wait(0.2f);
+		Assert.Equal(UIManager.UISTATE.GameWin, Ui);
+		Assert.Equal(1, UIManager.curLevelID);
+		Assert.Equal(1, PlayerPrefs.GetInt("levelUnlock1", 0));
+		GameWin win = Find<GameWin>();
+		int[] kills = (int[])UIManager.enemyNum.Clone();
+		System.Collections.Generic.HashSet<string> shown = new System.Collections.Generic.HashSet<string>();
+		for (int f = 0; f < 45; f++)
+		{
+			Host.Wait(Frame);
+			shown.Add(win.enemeLabel[1].text);
+		}
+		Assert.True(shown.Contains("1") && shown.Contains("2") && shown.Contains("3"));
+		for (int i = 0; i < 6; i++)
+			Assert.Equal(kills[i].ToString(), win.enemeLabel[i].text);
+
+		Assert.True(Host.Click("Next"));
+		bool loading = false;
+		for (int f = 0; f < 90 && Ui != UIManager.UISTATE.GameRun; f++)
+		{
+			Host.Wait(Frame);
+			loading |= Ui == UIManager.UISTATE.Loading;
+		}
+		Assert.True(loading);
+		Assert.Equal(UIManager.UISTATE.GameRun, Ui);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Control"));
+		Assert.Equal(1f, Time.timeScale);
+
+		UIManager.UIManagerScript.GameOver(UIManager.UISTATE.GameWin);
+		Host.Wait(8.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("levelUnlock2", 0));
+		Assert.True(Host.Click("Return"));
+		Host.Wait(1);
+		Assert.Equal(UIManager.UISTATE.MainMenu, Ui);
+		Assert.Null(GameObject.FindGameObjectWithTag("Control"));
+	}
+
+	static void LoseLastLife()
+	{
+		Assert.True(PCManager.PCManagerScript.pcObj);
+		PCManager.PCManagerScript.PCApplyDamage(100);
+		PCManager.PCManagerScript.PCApplyDamage(1);
+		Host.Wait(3.8f);
+		Assert.Equal(UIManager.UISTATE.GameRun, Ui);
+		Host.Wait(0.4f);
+		Assert.Equal(UIManager.UISTATE.GameFail, Ui);
+		Host.Wait(0.5f);
+	}
+
+	static void Revived()
+	{
+		Host.Wait(1);
+		Assert.Equal(UIManager.UISTATE.GameRun, Ui);
+		Assert.Null(Find<GameFail>());
+		Assert.Equal(1, PCManager.life);
+		Assert.True(PCManager.PCManagerScript.pcObj);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	// J15: 4 s after the last life is lost GameFail shows; Resurgence costs 500 gold (refused without more) and
+	// revives with one life; adResurgence goes through SDK.ShowAd to ShowAdFinish (which takes the 500 gold too);
+	// Return goes to the main menu
+	[Fact]
+	public void LevelLostOffersResurgence()
+	{
+		Play.Level(1);
+		LoseLastLife();
+		UIManager.golds = 500;
+		Assert.True(Host.Click("Resurgence"));
+		Host.Wait(1);
+		Assert.Equal(UIManager.UISTATE.GameFail, Ui);
+		Assert.Equal(500, UIManager.golds);
+		UIManager.golds = 600;
+		Assert.True(Host.Click("Resurgence"));
+		Revived();
+		Assert.Equal(100, UIManager.golds);
+
+		LoseLastLife();
+		UIManager.golds = 600;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter stdout = System.Console.Out;
+		System.Console.SetOut(log);
+		try
+		{
+			Assert.True(Host.Click("adResurgence"));
+		}
+		finally
+		{
+			System.Console.SetOut(stdout);
+		}
+		Assert.Contains("ShowAd-----------1", log.ToString());
+		Assert.Equal(100, UIManager.golds);
+		Host.Wait(1);
+
+		Assert.True(Host.Click("Return"));
+		Host.Wait(1);
+		Assert.Equal(UIManager.UISTATE.MainMenu, Ui);
+		Assert.Null(GameObject.FindGameObjectWithTag("Control"));
 	}
 }
