@@ -9,7 +9,9 @@ static class Play
 {
 	public static void Start()
 	{
-		Host.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs"));
+		string path = Path.Combine(Path.GetTempPath(), "game-test.prefs");
+		File.Delete(path);
+		Host.Start(path);
 		Host.Wait(1);
 	}
 
