@@ -52,4 +52,24 @@ public class PlayerTests
 		Host.Wait(1);
 		Assert.True(Active("PCBullet03(Clone)") + Active("PCBullet01Split(Clone)") > 0);
 	}
+
+	// J6: a homing missile waits at its launcher, then turns to the nearest enemy; a straight bullet that
+	// leaves the screen goes back to the pool
+	[Fact]
+	public void MissileSeeksTheNearestEnemyAndBulletsReturn()
+	{
+		Play.QuietLevel(1);
+		PCManager pcm = PCManager.PCManagerScript;
+		GameObject bullet = ObjectBuffer.InstantiateObject(Prefabs.bullet01, pcm.pcObj.position, Quaternion.identity);
+		NpcPlane01 plane = Play.Plane(new Vector3(9, 0, 10));
+		pcm.SetType(1);
+		Host.Wait(0.3f);
+		Transform launcher = pcm.pcObj.GetComponent<PlaneCtrl>().fireType[1].fire01[0].transform;
+		GameObject missile = Engine.Live().Find(o => o.name == "PCBullet02(Clone)" && o.activeInHierarchy);
+		Assert.True(Vector3.Distance(launcher.position, missile.transform.position) < 0.5f);
+		Host.Wait(1);
+		Assert.False(bullet.active);
+		Host.Wait(2);
+		Assert.Equal(0, plane.gameObject.layer);
+	}
 }
