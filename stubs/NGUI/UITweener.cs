@@ -15,8 +15,6 @@ public abstract class UITweener : IgnoreTimeScale
 	float factor;
 	float direction = 1f;
 
-	public float tweenFactor { get { return factor; } }
-
 	void Update()
 	{
 		float delta = UpdateRealTimeDelta();

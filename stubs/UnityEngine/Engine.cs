@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public const float FrameTime = 1f / 30f;
-		public static int frame;
+		internal static int frame;
 		public static bool quit;
 
 		internal static int building;
@@ -107,13 +107,6 @@ namespace UnityEngine
 			Input.Release();
 			PlayerPrefs.Open(prefsPath);
 			LayerMask.names.Clear();
-		}
-
-		public static void Run(float seconds)
-		{
-			int n = (int)Math.Round(seconds / FrameTime);
-			for (int i = 0; i < n && !quit; i++)
-				Step();
 		}
 
 		public static void Step()

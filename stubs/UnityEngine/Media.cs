@@ -113,7 +113,6 @@ namespace UnityEngine
 			get { return live.ToArray(); }
 			set { live = new List<Particle>(value).FindAll(p => p.energy > 0); }
 		}
-		public int particleCount { get { return live.Count; } }
 
 		internal override void OnDisabled() { live.Clear(); }
 

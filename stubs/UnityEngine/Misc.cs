@@ -93,7 +93,6 @@ namespace UnityEngine
 			int v;
 			return ints.TryGetValue(key, out v) ? v : defaultValue;
 		}
-		public static int GetInt(string key) { return GetInt(key, 0); }
 
 		public static void SetInt(string key, int value)
 		{

@@ -167,7 +167,6 @@ namespace UnityEngine
 		internal bool activeSelf = true;
 		internal bool asset, keep, known;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			objName = name;
@@ -178,7 +177,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return t; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy
 		{
 			get { return activeSelf && !destroyed && (t.p == null || t.p.gameObject.activeInHierarchy); }
@@ -251,7 +249,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool found = false;
@@ -274,7 +271,7 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Renderer renderer { get { return go.renderer; } }

@@ -29,7 +29,7 @@ namespace UnityEngine
 			Quaternion rotation = t.rotation;
 			for (int i = 0; i < 8; i++)
 			{
-				Vector3 corner = center + new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f).Scaled(size);
+				Vector3 corner = center + Vector3.Scale(new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f), size);
 				Vector3 p = position + rotation * Vector3.Scale(scale, corner);
 				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
 				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
@@ -43,11 +43,6 @@ namespace UnityEngine
 			size = b.size;
 			isTrigger = b.isTrigger;
 		}
-	}
-
-	static class VectorExtensions
-	{
-		public static Vector3 Scaled(this Vector3 a, Vector3 b) { return Vector3.Scale(a, b); }
 	}
 
 	public struct RaycastHit
