@@ -247,42 +247,35 @@ namespace UnityEngine
 				Component c = (Component)obj;
 				if (c is Transform)
 					return;
-				Behaviour b = c as Behaviour;
-				if (b != null)
-					Sleep(b);
-				MonoBehaviour m = c as MonoBehaviour;
-				if (m != null)
-				{
-					m.StopAllCoroutines();
-					CancelInvoke(m, null);
-					if (m.awoken)
-						Call(m, "OnDestroy", null);
-				}
-				c.destroyed = true;
+				Retire(c);
 				c.go.components.Remove(c);
 				return;
 			}
 			foreach (Transform child in go.transform.kids.ToArray())
 				DestroyNow(child.gameObject);
 			foreach (Component c in go.components.ToArray())
-			{
-				Behaviour b = c as Behaviour;
-				if (b != null)
-					Sleep(b);
-				MonoBehaviour m = c as MonoBehaviour;
-				if (m != null)
-				{
-					m.StopAllCoroutines();
-					CancelInvoke(m, null);
-					if (m.awoken)
-						Call(m, "OnDestroy", null);
-				}
-				c.destroyed = true;
-			}
+				Retire(c);
 			go.destroyed = true;
 			Transform parent = go.transform.p;
 			if (parent != null)
 				parent.kids.Remove(go.transform);
+		}
+
+		// a component's end: OnDisable, its coroutines and invokes stopped, OnDestroy
+		static void Retire(Component c)
+		{
+			Behaviour b = c as Behaviour;
+			if (b != null)
+				Sleep(b);
+			MonoBehaviour m = c as MonoBehaviour;
+			if (m != null)
+			{
+				m.StopAllCoroutines();
+				CancelInvoke(m, null);
+				if (m.awoken)
+					Call(m, "OnDestroy", null);
+			}
+			c.destroyed = true;
 		}
 
 		// messages, found by name on the script's class or its bases, public or not
