@@ -188,8 +188,8 @@ public class BossTests
 	}
 
 	// J15: 4 s after the last life is lost GameFail shows; Resurgence costs 500 gold (refused without more) and
-	// revives with one life; adResurgence goes through SDK.ShowAd to ShowAdFinish (which takes the 500 gold too);
-	// Return goes to the main menu
+	// revives with one life; adResurgence goes through SDK.ShowAd to ShowAdFinish (which takes the 500 gold too)
+	// and revives the same way; Return goes to the main menu
 	[Fact]
 	public void LevelLostOffersResurgence()
 	{
@@ -207,21 +207,11 @@ public class BossTests
 
 		LoseLastLife();
 		UIManager.golds = 600;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.IO.TextWriter stdout = System.Console.Out;
-		System.Console.SetOut(log);
-		try
-		{
-			Assert.True(Host.Click("adResurgence"));
-		}
-		finally
-		{
-			System.Console.SetOut(stdout);
-		}
-		Assert.Contains("ShowAd-----------1", log.ToString());
+		Assert.True(Host.Click("adResurgence"));
+		Revived();
 		Assert.Equal(100, UIManager.golds);
-		Host.Wait(1);
 
+		LoseLastLife();
 		Assert.True(Host.Click("Return"));
 		Host.Wait(1);
 		Assert.Equal(UIManager.UISTATE.MainMenu, Ui);

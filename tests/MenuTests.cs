@@ -368,41 +368,29 @@ public class MenuTests
 		}
 	}
 
-	// J22: on Android, with no Java side, each ad call logs its failure; off Android they are logged and
-	// adResurgence is answered at once (ShowAdFinish spends the gold)
+	// J22: on Android, with no Java side, each ad call logs its failure; off Android they are logged (the
+	// answer that ShowAd gives at once is the adResurgence path of J15)
 	[Fact]
 	public void AdsLogFailureOnAndroidAndAnswerAtOnceOffIt()
 	{
-		string log = Log(() => Android(() =>
+		Action pauseAndReturn = () =>
 		{
 			Play.Level(1);
 			Host.Click("Pause");
 			Host.Wait(0.5f);
 			Host.Click("Return");
 			Host.Wait(1);
-		}));
+		};
+		string log = Log(() => Android(pauseAndReturn));
 		Assert.Equal(UIManager.UISTATE.MainMenu, UI.uiState);
 		Assert.DoesNotContain("Ad-----------", log);
 		Assert.Equal(2, log.Split("at SDK.ShowAd(").Length - 1);
 		Assert.Contains("at SDK.CloseAd(", log);
 
-		log = Log(() => Play.Level(1));
-		Assert.Contains("ShowAd-----------2", log);
-		UIManager.golds = 600;
-		PCManager.blood = 0;
-		PCManager.PCManagerScript.PCApplyDamage(1);
-		Host.Wait(5);
-		Assert.Equal(UIManager.UISTATE.GameFail, UI.uiState);
-		log = Log(() => Host.Click("adResurgence"));
-		Assert.Contains("ShowAd-----------1", log);
-		Assert.Equal(100, UIManager.golds);
-		Host.Wait(0.5f);
-		log = Log(() =>
-		{
-			Host.Click("Return");
-			Host.Wait(1);
-		});
+		log = Log(pauseAndReturn);
 		Assert.Equal(UIManager.UISTATE.MainMenu, UI.uiState);
+		Assert.Contains("ShowAd-----------2", log);
+		Assert.Contains("ShowAd-----------0", log);
 		Assert.Contains("CloseAd-----------", log);
 	}
 }

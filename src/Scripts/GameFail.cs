@@ -38,6 +38,7 @@ public class GameFail : IgnoreTimeScale
 				case "Return":
 						StartCoroutine (Return ());
 						break;
+				case "adResurgence":
 				case "Resurgence":
 						Destroy (gameObject);
 						UIManager.UIManagerScript.uiState = UIManager.UISTATE.GameRun;
