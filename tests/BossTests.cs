@@ -207,7 +207,7 @@ public class BossTests
 
 		LoseLastLife();
 		UIManager.golds = 600;
-		Assert.True(Host.Click("adResurgence"));
+		Assert.Contains("ShowAd-----------1", MenuTests.Log(() => Assert.True(Host.Click("adResurgence"))));
 		Revived();
 		Assert.Equal(100, UIManager.golds);
 

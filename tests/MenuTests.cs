@@ -29,7 +29,7 @@ public class MenuTests
 	}
 
 	// what the scripts log while the action runs
-	static string Log(Action action)
+	internal static string Log(Action action)
 	{
 		TextWriter was = Console.Out;
 		StringWriter log = new StringWriter();
