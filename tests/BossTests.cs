@@ -187,29 +187,30 @@ public class BossTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// J15: 4 s after the last life is lost GameFail shows; Resurgence costs 500 gold (refused without more) and
-	// revives with one life; adResurgence goes through SDK.ShowAd to ShowAdFinish (which takes the 500 gold too)
-	// and revives the same way; Return goes to the main menu
+	// J15: 4 s after the last life is lost GameFail shows; Resurgence costs 500 gold (refused with less), once
+	// however often it is tapped, and revives with one life; adResurgence goes through SDK.ShowAd to ShowAdFinish
+	// and revives the same way, with no gold; Return goes to the main menu
 	[Fact]
 	public void LevelLostOffersResurgence()
 	{
 		Play.Level(1);
 		LoseLastLife();
-		UIManager.golds = 500;
+		UIManager.golds = 499;
 		Assert.True(Host.Click("Resurgence"));
 		Host.Wait(1);
 		Assert.Equal(UIManager.UISTATE.GameFail, Ui);
-		Assert.Equal(500, UIManager.golds);
-		UIManager.golds = 600;
+		Assert.Equal(499, UIManager.golds);
+		UIManager.golds = 1000;
+		Assert.True(Host.Click("Resurgence"));
 		Assert.True(Host.Click("Resurgence"));
 		Revived();
-		Assert.Equal(100, UIManager.golds);
+		Assert.Equal(500, UIManager.golds);
 
 		LoseLastLife();
-		UIManager.golds = 600;
+		UIManager.golds = 0;
 		Assert.Contains("ShowAd-----------1", MenuTests.Log(() => Assert.True(Host.Click("adResurgence"))));
 		Revived();
-		Assert.Equal(100, UIManager.golds);
+		Assert.Equal(0, UIManager.golds);
 
 		LoseLastLife();
 		Assert.True(Host.Click("Return"));

@@ -40,7 +40,8 @@ public class PickupTests
 		Assert.Equal(0, Count("FireType(Clone)"));
 	}
 
-	// J12: two wingmen fade in beside the player, fire with its fire type for 10 s, then fade out and go
+	// J12: two wingmen fade in beside the player, fire with its fire type for 10 s, then fade out and go; a fire
+	// type taken meanwhile cuts short neither the fade in nor the going
 	[Fact]
 	public void WingmenFadeInFireAndGo()
 	{
@@ -51,12 +52,14 @@ public class PickupTests
 		Host.Wait(1);
 		Assert.Equal(2, Count("Wingman01(Clone)"));
 		Assert.InRange(mat.GetFloat("_Amount"), 0.01f, 0.99f);
+		pcm.SetType(0);
 		Host.Wait(1.5f);
 		Assert.Equal(0f, mat.GetFloat("_Amount"));
 		PlaneCtrl wingman = Engine.Live().Find(o => o.name == "Wingman01(Clone)").GetComponent<PlaneCtrl>();
 		Assert.True(wingman.fireType[0].fire02[0].enabled);
 		Host.Wait(10);
 		Assert.False(wingman.fireType[0].fire02[0].enabled);
+		pcm.SetType(0);
 		Host.Wait(2.5f);
 		Assert.Equal(0, Count("Wingman01(Clone)"));
 	}

@@ -62,10 +62,9 @@ public class GameFail : IgnoreTimeScale
 		public void ShowAdFinish ()
 		{
 				gameObject.audio.Stop ();
-				if (UIManager.LessGold (500)) {
-						for (int i = 0; i < tween.Length; i++) {
-								tween [i].Toggle ();
-						}
+				UIManager.isClickButton = true;
+				for (int i = 0; i < tween.Length; i++) {
+						tween [i].Toggle ();
 				}
 		}
 		
@@ -88,6 +87,7 @@ public class GameFail : IgnoreTimeScale
 				case "Resurgence":
 						gameObject.audio.Stop ();
 						if (UIManager.LessGold (500)) {
+								UIManager.isClickButton = true;
 								for (int i = 0; i < tween.Length; i++) {
 										tween [i].Toggle ();
 								}

@@ -110,7 +110,7 @@ public class PCManager : MonoBehaviour
 			
 			pcCtrl.Flash();
 		}
-		else
+		if(blood <= 0)
 		{
 			blood = 0;
 			pcState = PCManager.PCSTATE.death;
@@ -322,7 +322,8 @@ public class PCManager : MonoBehaviour
 		
 		pcState = PCSTATE.initShoot;	
 		
-		wingmanState = "shoot";
+		if(wingmanState == "wait")
+			wingmanState = "shoot";
 	}
 	
 	// 火力类型加
@@ -334,7 +335,8 @@ public class PCManager : MonoBehaviour
 			
 			pcState = PCSTATE.initShoot;	
 
-			wingmanState = "shoot";
+			if(wingmanState == "wait")
+				wingmanState = "shoot";
 		}
 	}
 	
@@ -347,7 +349,8 @@ public class PCManager : MonoBehaviour
 			
 			pcState = PCSTATE.initShoot;	
 			
-			wingmanState = "shoot";
+			if(wingmanState == "wait")
+				wingmanState = "shoot";
 		}
 	}
 	
