@@ -17,7 +17,7 @@ public static class StartScene
 		ui.uiCamera = Make.Obj("UICamera", ui.uiParent).AddComponent<Camera>();
 		ui.texEffectsParent = Make.Obj("TexEffects", ui.uiParent).transform;
 		ui.tipPrefab = Make.Prefab(new GameObject("Tip"));
-		ui.tipPrefab.AddComponent<UILabel>().text = "locked";
+		ui.tipPrefab.AddComponent<UILabel>();
 		ui.currentMenu = Menus.Build();
 
 		PCManager pcm = Make.Obj("PCManager", root.transform).AddComponent<PCManager>();

@@ -154,7 +154,7 @@ public class UIManager : MonoBehaviour
     }
     public static bool LessGold(int Gold)
     {
-        if (golds - Gold > 0)
+        if (golds - Gold >= 0)
         {
             golds -= Gold;
 
@@ -194,6 +194,7 @@ public class UIManager : MonoBehaviour
     public void UpdateTip(string tip)
     {
         Transform tempTip = (Instantiate(tipPrefab) as GameObject).transform;
+        tempTip.GetComponent<UILabel>().text = tip;
         tempTip.parent = uiParent;
         tempTip.localPosition = new Vector3(0, 0, 0);
         tempTip.localScale = Vector3.one;

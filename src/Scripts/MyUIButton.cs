@@ -28,7 +28,7 @@ public class MyUIButton : MonoBehaviour
 	}
 	void OnPress (bool isPressed)
 	{
-				UIManager.stopMove = true;
+				UIManager.stopMove = isPressed;
 				if (!UIManager.isClickButton) {
 						if (isPressed) {
 								

@@ -103,7 +103,7 @@ public class PlaneCtrl : MonoBehaviour
 		else if(Input.GetMouseButton(0))
 		{
 			temp_touchPoint.x = Input.mousePosition.x;
-			temp_touchPoint.y = Input.mousePosition.y + Input.mousePosition.y * 0.1f;
+			temp_touchPoint.y = Input.mousePosition.y + Screen.height * 0.1f;
 		}
 
 		// 飞机当前的屏幕坐标
@@ -172,7 +172,7 @@ public class PlaneCtrl : MonoBehaviour
 			if(Input.mousePosition.y <= Screen.height * 0.85f)
 			{
 				temp_touchPoint.x = Input.mousePosition.x;
-				temp_touchPoint.y = Input.mousePosition.y + Input.mousePosition.y * 0.1f;
+				temp_touchPoint.y = Input.mousePosition.y + Screen.height * 0.1f;
 			}
 		}
 

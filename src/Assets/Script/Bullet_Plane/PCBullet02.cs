@@ -44,6 +44,7 @@ public class PCBullet02 : MonoBehaviour
 	{
 		if(UIManager.UIManagerScript == null || PCManager.PCManagerScript.pcObj == null)
 		{
+			startMove = true;
 			return;
 		}
 		int tankCount = UIManager.UIManagerScript.npcTanks.childCount;

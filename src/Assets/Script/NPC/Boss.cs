@@ -39,7 +39,8 @@ public class Boss : MonoBehaviour
 		{
 			Flash();
 			maxBlood -= damage;
-		}else
+		}
+		if(maxBlood <= 0)
 		{
 			//血的数量小于0，停止闪烁，复制一个爆炸物体出来，贴图变为炸坏的贴图，并进入dead的状态
 			StopCoroutine("FlashChange");

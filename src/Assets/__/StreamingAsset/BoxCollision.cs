@@ -44,7 +44,7 @@ public class BoxCollision : MonoBehaviour
 			currentBlood-=damage;
 			
 		}
-		else
+		if(currentBlood<=0)
 		{
 			StopCoroutine("FlashChange");
 			if(explosion)
