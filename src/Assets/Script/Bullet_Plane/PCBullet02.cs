@@ -70,53 +70,53 @@ public class PCBullet02 : MonoBehaviour
 		float thisAngle = Vector3.Angle(centerPos.direction,Vector3.down);
 		Vector3 thisTargetPos =  centerPos.GetPoint(100/Mathf.Cos(thisAngle/180*Mathf.PI));
 			
-		Transform planeTarget = null;
 		Transform tankTarget = null;
+		Transform planeTarget = null;
 		
 		//查找最近的坦克
 		if(tankCount != 0)
 		{
-			planeTarget = thisTanks[0];
+			tankTarget = thisTanks[0];
 			for(int j = 1;j < tankCount;j++)
 			{
-				if(Vector3.Distance(thisTargetPos,planeTarget.position) > Vector3.Distance(thisTargetPos,thisTanks[j].position))
+				if(Vector3.Distance(thisTargetPos,tankTarget.position) > Vector3.Distance(thisTargetPos,thisTanks[j].position))
 				{
-					planeTarget = thisTanks[j];
+					tankTarget = thisTanks[j];
 				}
 			}
 		}
 		//查找最近的飞机
 		if(planeCount != 0)
 		{
-			tankTarget = thisPlanes[0];
+			planeTarget = thisPlanes[0];
 			for(int j = 1;j < planeCount;j++)
 			{
-				if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position,tankTarget.position) > Vector3.Distance(PCManager.PCManagerScript.pcObj.position,thisPlanes[j].position))
+				if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position,planeTarget.position) > Vector3.Distance(PCManager.PCManagerScript.pcObj.position,thisPlanes[j].position))
 				{
-					tankTarget = thisPlanes[j];
+					planeTarget = thisPlanes[j];
 				}
 			}
 		}
 		
 		//比较，获取目标
-		if(planeTarget != null && tankTarget != null)
+		if(tankTarget != null && planeTarget != null)
 		{
-			if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position,tankTarget.position) > Vector3.Distance(thisTargetPos,planeTarget.position))
+			if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position,planeTarget.position) > Vector3.Distance(thisTargetPos,tankTarget.position))
 			{
-				target = planeTarget;
+				target = tankTarget;
 			}else
 			{
-				target = tankTarget.GetChild(0);
+				target = planeTarget.GetChild(0);
 			}
 		}else
 		{
-			if(planeTarget != null)
-			{
-				target = planeTarget;
-			}
 			if(tankTarget != null)
 			{
-				target = tankTarget.GetChild(0);
+				target = tankTarget;
+			}
+			if(planeTarget != null)
+			{
+				target = planeTarget.GetChild(0);
 			}
 		}
 		
