@@ -31,10 +31,10 @@ public class CreateBoat : MonoBehaviour
 	void BoatCreate()
 	{
 		Transform boat=Instantiate(prefab,thisTransform.position,thisTransform.rotation) as Transform;
-		NpcBoat npcTank=boat.GetComponent<NpcBoat>();
-		npcTank.moveSpeed=moveSpeed;
-		npcTank.movePos=pos;
-		npcTank.flower=flower;
+		NpcBoat npcBoat=boat.GetComponent<NpcBoat>();
+		npcBoat.moveSpeed=moveSpeed;
+		npcBoat.movePos=pos;
+		npcBoat.flower=flower;
 		for(int i=0;i<flower.Length;i++)
 		{
 			flower[i].transform.parent=boat;

@@ -52,14 +52,14 @@ public class CreateTank : MonoBehaviour
 	}
 	void BatteryCreate()
 	{
-		Transform tank=Instantiate(prefab,thisTransform.position,thisTransform.rotation) as Transform;
-		NpcBattery npcBattery=tank.GetComponent<NpcBattery>();
+		Transform battery=Instantiate(prefab,thisTransform.position,thisTransform.rotation) as Transform;
+		NpcBattery npcBattery=battery.GetComponent<NpcBattery>();
 		npcBattery.isLookPC=isLookPC;
 		npcBattery.thisAngle=thisAngle;
-		flower.transform.parent=tank;
+		flower.transform.parent=battery;
 		flower.bulletPos=npcBattery.bulletPos;
 		npcBattery.flower=flower;
-		tank.parent=UIManager.UIManagerScript.npcTanks;
+		battery.parent=UIManager.UIManagerScript.npcTanks;
 	}
 	void OnTriggerEnter(Collider other)
 	{
