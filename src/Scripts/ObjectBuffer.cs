@@ -91,18 +91,18 @@ public class ObjectBuffer : MonoBehaviour {
         }
     }
     
-    public static GameObject InstantiateObject(GameObject objectIndex,Vector3 pos,Quaternion mRotation)
+    public static GameObject InstantiateObject(GameObject prefab,Vector3 pos,Quaternion mRotation)
     {
         GameObject newObj = null;
-		if(hash.ContainsKey(objectIndex))
+		if(hash.ContainsKey(prefab))
 		{
-            newObj = objectBuffer.buffer[(int)hash[objectIndex]].GetGameObject();
+            newObj = objectBuffer.buffer[(int)hash[prefab]].GetGameObject();
             newObj.transform.position = pos;
 			newObj.transform.rotation = mRotation;
             newObj.SetActiveRecursively(true);
 		}
 		else{
-			print(objectIndex + " is null");
+			print(prefab + " is null");
 		}
         return newObj;
     }
