@@ -9,7 +9,7 @@ public class MySprite : MonoBehaviour
     void Start()
     {
 
-        if (!Application.isPlaying == true)
+        if (!Application.isPlaying)
         {
 
             ChangeSprite();
@@ -35,7 +35,7 @@ public class MySprite : MonoBehaviour
 			
 			Mesh mesh = new Mesh();
 			
-			((MeshFilter)GetComponent<MeshFilter>()).mesh = mesh;
+			GetComponent<MeshFilter>().mesh = mesh;
 			Vector2[] uvs = new Vector2[4];
 			Vector3[] vertices = new Vector3[4];
 			int[] triangles = new int[]{
@@ -60,7 +60,7 @@ public class MySprite : MonoBehaviour
 			normals[3] = new Vector3(0, 1, 0);
 			
 			Rect rect = sp.inner;
-			Rect pixelRect = NGUIMath.ConvertToPixels(rect, base.renderer.sharedMaterial.mainTexture.width, base.renderer.sharedMaterial.mainTexture.height, true);
+			Rect pixelRect = NGUIMath.ConvertToPixels(rect, renderer.sharedMaterial.mainTexture.width, renderer.sharedMaterial.mainTexture.height, true);
 			
 			uvs[2] = new Vector2(rect.x, rect.y);
 			uvs[3] = new Vector2(rect.width + rect.x, rect.y);

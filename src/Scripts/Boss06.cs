@@ -42,10 +42,10 @@ public class Boss06 : Boss
 				}
 				break;
 			case "shoot1":
-				if((float)maxBlood/(float)blood < 0.4f)
+				if((float)maxBlood/blood < 0.4f)
 				{						
 					flower[1].enabled = false;
-				}else if((float)maxBlood/(float)blood < 0.6f)
+				}else if((float)maxBlood/blood < 0.6f)
 				{			
 					flower[0].enabled = false;					
 					flower[1].enabled = true;	
