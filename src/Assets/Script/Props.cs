@@ -42,11 +42,11 @@ public class Props : MonoBehaviour{
 		}
 	}
 	
-	private float D1,t;
+	private float scale,t;
 	private int fireIndex = 0;
 	private void PropMove1(){
-		D1 = Mathf.PingPong(Time.time*2,2);
-		props[0].localScale = new Vector3(D1,1,D1);
+		scale = Mathf.PingPong(Time.time*2,2);
+		props[0].localScale = new Vector3(scale,1,scale);
 		props[1].Rotate(Vector3.forward*Time.deltaTime*150);
 		props[2].Rotate(Vector3.right*Time.deltaTime*150);
 		props[3].Rotate(Vector3.up*Time.deltaTime*150);

@@ -35,7 +35,7 @@ public class PlaneCtrl : MonoBehaviour
 	// 闪烁位
 	private bool isFlash;
 	
-	private float _angle1;
+	private float _preAngle;
 	private float _angle;
 	
 	// 滑向量
@@ -46,7 +46,7 @@ public class PlaneCtrl : MonoBehaviour
 		thisTransform = transform;
 		
 		temp_touchPoint.x = Screen.width * 0.5f;
-		temp_touchPoint.y = Screen.height * 0.2f;;
+		temp_touchPoint.y = Screen.height * 0.2f;
 	}
 	
 	//开始闪烁
@@ -123,7 +123,7 @@ public class PlaneCtrl : MonoBehaviour
 		}
 
 		// 执行动画
-		if(Mathf.Abs(_angle) > Mathf.Abs(_angle1))
+		if(Mathf.Abs(_angle) > Mathf.Abs(_preAngle))
 		{
 			thisTransform.rotation = Quaternion.Slerp(
 				thisTransform.rotation, 
@@ -149,7 +149,7 @@ public class PlaneCtrl : MonoBehaviour
 		thisTransform.position += thisTransform.forward * offset.x * Time.deltaTime * 1800;
 
 		// 更新
-		_angle1 = _angle;
+		_preAngle = _angle;
 	}
 	
 	
