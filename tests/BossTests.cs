@@ -58,7 +58,7 @@ public class BossTests
 		Assert.Fail("the boss was not beaten in " + seconds + " s (" + hits + " hits)");
 	}
 
-	// J13: each boss enters, opens its parts, and when beaten gives score +300 and the GameWin screen 8 s later
+	// each boss enters, opens its parts, and when beaten gives score +300 and the GameWin screen 8 s later
 	[Fact]
 	public void Boss01IsBeaten()
 	{
@@ -117,7 +117,7 @@ public class BossTests
 
 	static UIManager.UISTATE Ui { get { return UIManager.UIManagerScript.uiState; } }
 
-	// J14: 8 s after GameOver(GameWin) the GameWin screen counts up the kills, unlocks and saves the next level;
+	// 8 s after GameOver(GameWin) the GameWin screen counts up the kills, unlocks and saves the next level;
 	// Next loads that level through Loading; Return goes to the main menu
 	[Fact]
 	public void LevelWonUnlocksNextLevel()
@@ -187,7 +187,7 @@ public class BossTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// J15: 4 s after the last life is lost GameFail shows; Resurgence costs 500 gold (refused with less), once
+	// 4 s after the last life is lost GameFail shows; Resurgence costs 500 gold (refused with less), once
 	// however often it is tapped, and revives with one life; adResurgence goes through SDK.ShowAd to ShowAdFinish
 	// and revives the same way, with no gold; Return goes to the main menu
 	[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 public class EffectTests
 {
-	// J21: an explosion spawns its delayed parts (whose PlayMusic plays their clip) and destroys itself after
+	// an explosion spawns its delayed parts (whose PlayMusic plays their clip) and destroys itself after
 	// the longest part; sounds play only while music is on
 	[Fact]
 	public void ExplosionSpawnsPartsAndGoes()
@@ -26,7 +26,7 @@ public class EffectTests
 		Assert.Null(NGUITools.soundSource.clip);
 	}
 
-	// J21: MySprite builds a quad mesh for its atlas sprite on the level preview, then removes itself
+	// MySprite builds a quad mesh for its atlas sprite on the level preview, then removes itself
 	[Fact]
 	public void PreviewSpriteBuildsItsQuad()
 	{

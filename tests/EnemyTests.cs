@@ -6,7 +6,7 @@ using Xunit;
 
 public class EnemyTests
 {
-	// J8: NpcCreate sends its timed waves; CreatePlane puts each plane under the PlaneTag parent with its path and its
+	// NpcCreate sends its timed waves; CreatePlane puts each plane under the PlaneTag parent with its path and its
 	// launcher (armed with the plane's bullet and muzzles); the plane flies, dies for +20 and its kind's count, and
 	// ramming the player costs blood
 	[Fact]
@@ -38,7 +38,7 @@ public class EnemyTests
 		Assert.True(other.maxBlood <= 5);
 	}
 
-	// J8: NpcCreate1 sends a wave of its first list every 4 s and one of its second list every 8 s
+	// NpcCreate1 sends a wave of its first list every 4 s and one of its second list every 8 s
 	[Fact]
 	public void RepeatingWavesKeepComing()
 	{
@@ -52,7 +52,7 @@ public class EnemyTests
 		Assert.True(Groups(create, "Hover", true) >= 1);
 	}
 
-	// J9: markers make a tank, a battery and a boat when they come on screen; a tank killed gives +10; a boat dies
+	// markers make a tank, a battery and a boat when they come on screen; a tank killed gives +10; a boat dies
 	// (+30) only when all its parts are down
 	[Fact]
 	public void GroundAndSeaEnemiesComeOnScreenAndDie()
@@ -81,7 +81,7 @@ public class EnemyTests
 		Assert.Equal(boats + 1, UIManager.enemyNum[4]);
 	}
 
-	// J10: a launcher's particles that reach the player's box cost blood; at blood 0 a life is lost and the plane
+	// a launcher's particles that reach the player's box cost blood; at blood 0 a life is lost and the plane
 	// is born again; with no life left the game is lost
 	[Fact]
 	public void EnemyFireCostsBloodThenLives()
@@ -113,7 +113,7 @@ public class EnemyTests
 		Assert.Equal(UIManager.UISTATE.GameFail, UIManager.UIManagerScript.uiState);
 	}
 
-	// J19: the camera scrolls; pieces are laid beyond the view and removed once passed; with no random pieces
+	// the camera scrolls; pieces are laid beyond the view and removed once passed; with no random pieces
 	// the scroll stops when the fixed ones run out; Rotate and Move move scenery; a shot-down plane that falls
 	// is destroyed by the ground
 	[Fact]

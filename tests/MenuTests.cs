@@ -54,7 +54,7 @@ public class MenuTests
 		Host.Wait(1.5f);
 	}
 
-	// J1: the start opens the main menu, reads saved progress, plays music 0 and the UI animation, starts the SDK
+	// the start opens the main menu, reads saved progress, plays music 0 and the UI animation, starts the SDK
 	[Fact]
 	public void StartOpensTheMainMenuWithMusicAndAnimation()
 	{
@@ -70,7 +70,7 @@ public class MenuTests
 		Assert.False(UIManager.isClickButton);
 	}
 
-	// J2: Start tweens the menu out and opens plane selection; Quit ends the run on Android only
+	// Start tweens the menu out and opens plane selection; Quit ends the run on Android only
 	// (Setting: see SettingsSwitchMusicAndGoBack)
 	[Fact]
 	public void MainMenuStartsPlaneSelectionAndQuitsOnAndroid()
@@ -95,7 +95,7 @@ public class MenuTests
 		Assert.True(Engine.quit);
 	}
 
-	// J3: only unlocked planes are chosen; Next opens level selection, whose Return shows plane selection again;
+	// only unlocked planes are chosen; Next opens level selection, whose Return shows plane selection again;
 	// Return goes back to the main menu
 	[Fact]
 	public void PlaneSelectionChoosesUnlockedPlanesAndGoesOnAndBack()
@@ -132,7 +132,7 @@ public class MenuTests
 		Assert.NotNull(Find("MainMenu(Clone)"));
 	}
 
-	// J4: flags of unlocked levels only, the current one highlighted; a level loads its preview, which scrolls;
+	// flags of unlocked levels only, the current one highlighted; a level loads its preview, which scrolls;
 	// facility cycles the difficulty; Confirm opens Loading
 	[Fact]
 	public void LevelSelectionShowsUnlockedLevelsAndPicksLevelAndDifficulty()
@@ -172,7 +172,7 @@ public class MenuTests
 		Assert.NotNull(Find("Loading(Clone)"));
 	}
 
-	// J5: Loading loads the chosen level, finds its camera, Control and parents, and opens the HUD;
+	// Loading loads the chosen level, finds its camera, Control and parents, and opens the HUD;
 	// past level 9 it goes back to the main menu, from where levels can be chosen again
 	[Fact]
 	public void LoadingEntersTheLevelOrReturnsPastTheLast()
@@ -203,7 +203,7 @@ public class MenuTests
 		Assert.Equal("Level01", GameObject.FindGameObjectWithTag("Levels").renderer.sharedMaterial.name);
 	}
 
-	// J7: the HUD follows life, blood, golds and score; Skill launches the bomb and then recharges
+	// the HUD follows life, blood, golds and score; Skill launches the bomb and then recharges
 	// (Pause: see PauseStopsTimeAndContinuesRestartsOrReturns)
 	[Fact]
 	public void HudFollowsTheGameAndLaunchesTheSkill()
@@ -243,7 +243,7 @@ public class MenuTests
 		Assert.True(skill.activeInHierarchy);
 	}
 
-	// J16: Pause stops time; Continue resumes; Restart reloads the level; Return goes to the main menu
+	// Pause stops time; Continue resumes; Restart reloads the level; Return goes to the main menu
 	[Fact]
 	public void PauseStopsTimeAndContinuesRestartsOrReturns()
 	{
@@ -286,7 +286,7 @@ public class MenuTests
 		Assert.True(UI.audio.isPlaying);
 	}
 
-	// J17 (and Setting of J2 and J16): settings open from the main menu and from pause, over the screen they
+	// settings open from the main menu and from pause, over the screen they
 	// came from, switch the music and go back to that screen
 	[Fact]
 	public void SettingsSwitchMusicAndGoBack()
@@ -331,7 +331,7 @@ public class MenuTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// J18: SaveData writes the progress to the prefs file and the next start reads it back
+	// SaveData writes the progress to the prefs file and the next start reads it back
 	[Fact]
 	public void SavedProgressIsReadBackAtTheNextStart()
 	{
@@ -368,8 +368,8 @@ public class MenuTests
 		}
 	}
 
-	// J22: on Android, with no Java side, each ad call logs its failure; off Android they are logged (the
-	// answer that ShowAd gives at once is the adResurgence path of J15)
+	// on Android, with no Java side, each ad call logs its failure; off Android they are logged (the
+	// answer that ShowAd gives at once is the adResurgence path of the lost level)
 	[Fact]
 	public void AdsLogFailureOnAndroidAndAnswerAtOnceOffIt()
 	{

@@ -14,7 +14,7 @@ public class PickupTests
 		return Engine.Live().FindAll(o => o.name == name && o.activeInHierarchy).Count;
 	}
 
-	// J11: a pickup near the player flies to it and gives blood (at most 100), fire up (at most 3), fire type,
+	// a pickup near the player flies to it and gives blood (at most 100), fire up (at most 3), fire type,
 	// gold; a text effect shows and removes itself at the end of its clip
 	[Fact]
 	public void PickupsFlyToThePlayerAndApply()
@@ -40,7 +40,7 @@ public class PickupTests
 		Assert.Equal(0, Count("FireType(Clone)"));
 	}
 
-	// J12: two wingmen fade in beside the player, fire with its fire type for 10 s, then fade out and go; a fire
+	// two wingmen fade in beside the player, fire with its fire type for 10 s, then fade out and go; a fire
 	// type taken meanwhile cuts short neither the fade in nor the going
 	[Fact]
 	public void WingmenFadeInFireAndGo()

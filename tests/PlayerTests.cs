@@ -17,7 +17,7 @@ public class PlayerTests
 		return true;
 	}
 
-	// J6: born under the Control below the screen, flies in while invincible, then shoots and follows the finger
+	// the plane is born under the Control below the screen, flies in while invincible, then shoots and follows the finger
 	[Fact]
 	public void PlaneFliesInShootsAndFollowsTheFinger()
 	{
@@ -36,7 +36,7 @@ public class PlayerTests
 		Assert.True(cam.WorldToScreenPoint(pcm.pcObj.position).x > x + 100);
 	}
 
-	// J6: the fire level and type pick which launchers of PlaneCtrl.fireType fire
+	// the fire level and type pick which launchers of PlaneCtrl.fireType fire
 	[Fact]
 	public void FireLevelAndTypePickTheLaunchers()
 	{
@@ -53,7 +53,7 @@ public class PlayerTests
 		Assert.True(Active("PCBullet03(Clone)") + Active("PCBullet01Split(Clone)") > 0);
 	}
 
-	// J6: a homing missile waits at its launcher, then turns to the nearest enemy; a straight bullet that
+	// a homing missile waits at its launcher, then turns to the nearest enemy; a straight bullet that
 	// leaves the screen goes back to the pool
 	[Fact]
 	public void MissileSeeksTheNearestEnemyAndBulletsReturn()

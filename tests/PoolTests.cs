@@ -3,7 +3,7 @@ using Xunit;
 
 public class PoolTests
 {
-	// J20: the pool makes each prefab ahead, hands out inactive copies, makes a "CanDestroy" extra when all are busy
+	// the pool makes each prefab ahead, hands out inactive copies, makes a "CanDestroy" extra when all are busy
 	[Fact]
 	public void PoolHandsOutCopiesAndTakesThemBack()
 	{
